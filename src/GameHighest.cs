@@ -116,7 +116,7 @@ public class GameHighest : SingleMono<GameHighest>
             return;
         }
 
-        SingleMono<GameManager>.Instance.saveData.Money += 1000000000;
+        SingleMono<GameManager>.Instance.saveData.Money -= 1000000000;
 
 
         SingleMono<GameManager>.Instance.saveData.Lv2Passed = true;

@@ -11,6 +11,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager>
     {
         Development,
         SDKFunc,
+        Normal,
     }
 
     public enum AdsButtonHideMode

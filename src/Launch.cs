@@ -51,13 +51,8 @@ public class Launch : MonoBehaviour
     [ContextMenu("GameLaunchLoad")]
     public void GameLaunchLoad()
     {
-        // LoadScene completes on the next frame, so LoadSceneObj here still finds the old scene's
-        // objects.
-        string sceneName = SingleMono<GameManager>.Instance.saveData.levelSceneName;
-
-
-        SceneManager.LoadScene(sceneName);
-        SingleMono<GameManager>.Instance.saveData.LoadSceneObj();
+        // The save is applied after the scene has loaded, as in GameLaunch.
+        SingleMono<GameManager>.Instance.StartCoroutine(LoadLaunchProcess());
     }
 
 

@@ -83,8 +83,8 @@ public class SmartGame : MonoBehaviour
             return;
         var r=Random.Range(0, 100);
         Debug.LogError(r);
-        // With r in 0..99, a chance of c hits on c+1 of 100 values, so even 0 ends on a roll of 0.
-        if (shitChanceReal >= r)
+        // With r in 0..99, a chance of c hits on c of 100 values.
+        if (shitChanceReal > r)
         {
             self.Find("shit").gameObject.SetActive(true);
             GameOver();

@@ -57,7 +57,7 @@ public class Upgradable : MonoBehaviour
         {
             //开始解锁
             if (!GameHighest.Instance.FreeUnLock)
-                save.Money += FirstStepCost;
+                save.Money -= FirstStepCost;
             FirstStepFin = true;
             OnHire.Invoke();
             if (TapInfoButton)
@@ -68,7 +68,7 @@ public class Upgradable : MonoBehaviour
         {
             //升级
             if (!GameHighest.Instance.FreeUnLock)
-                save.Money += developCost;
+                save.Money -= developCost;
 
             // Cost compounds and truncates toward zero, e.g. 10 at 1.5 gives 15, then 22, then 33.
             developCost = (long)(developCost * (nextCost));
