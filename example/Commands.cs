@@ -58,7 +58,7 @@ public static class Commands
     /// The first active object whose path is the given one or ends with it.
     /// </summary>
     public static GameObject Find(string path) => UnityEngine.Object.FindObjectsOfType<Transform>()
-        .FirstOrDefault(t => PathOf(t) == path || PathOf(t).EndsWith("/" + path))?.gameObject;
+        .FirstOrDefault(t => ("/" + PathOf(t)).EndsWith("/" + path))?.gameObject;
 
     static void Click(GameObject go)
     {
@@ -77,7 +77,7 @@ public static class Commands
     /// </summary>
     static void Menu(GameObject go, string name)
     {
-        foreach (var c in go.transform.GetComponentsInChildren<MonoBehaviour>().Where(c => c.gameObject == go))
+        foreach (var c in go.GetComponents<MonoBehaviour>())
             foreach (var m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 if (m.GetCustomAttribute<ContextMenu>()?.menuItem == name)
                 {

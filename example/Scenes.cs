@@ -168,8 +168,7 @@ public static class Scenes
         trigger.enabled = false;
         lift.LiftObj.gameObject.AddComponent<LiftTrigger>();
         Set(lift, "physicsTrigger", trigger);
-        Upgrade(liftGo, 100, 50, 10, lift.OnHIre, lift.InputRun);
-        liftGo.transform.Find("Help").gameObject.AddComponent<TapInfo>().lift = lift;
+        Upgrade(liftGo, 100, 50, 10, lift.OnHIre, lift.InputRun).TapInfoButton.gameObject.AddComponent<TapInfo>().lift = lift;
 
         var uGo = Go("ObjU", null, -12, 2);
         var objU = uGo.AddComponent<ObjU>();
@@ -181,8 +180,7 @@ public static class Scenes
         objU.U2 = Anim(Go("U2", uGo.transform), new Clip("idle", 0), new Clip("run", 1, (1, g => objU.Run2End()), (1, g => objU.Run3())));
         objU.U3 = Anim(Go("U3", uGo.transform), new Clip("idle", 0), new Clip("run", 1, (1, g => bank.Money2Save())));
         Set(objU, "lift", lift);
-        Upgrade(uGo, 100, 50, 10, objU.OnHIre, objU.InputRun);
-        uGo.transform.Find("Help").gameObject.AddComponent<TapInfo>().objU = objU;
+        Upgrade(uGo, 100, 50, 10, objU.OnHIre, objU.InputRun).TapInfoButton.gameObject.AddComponent<TapInfo>().objU = objU;
 
         var mine = Go("Mine");
         var floors = new WorkSpace[3];
