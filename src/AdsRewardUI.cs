@@ -7,8 +7,8 @@ public class AdsRewardUI : MonoBehaviour
 
     public void AddMoney(int m)
     {
-        SingleMono<GameManager>.Instance.saveData.MoneyAddWithEffect(m, 1);
-        SingleMono<GameManager>.Instance.saveData.Save();
+        GameManager.Instance.saveData.MoneyAddWithEffect(m, 1);
+        GameManager.Instance.saveData.Save();
     }
 
     public void AdsThen()

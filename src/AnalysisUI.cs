@@ -12,7 +12,7 @@ public class AnalysisUI : MonoBehaviour
         // The level scene name is the key; the value is the parent's sibling index.
         TJGsa.Event(new TJGsa.Param { id = c,dic=new System.Collections.Generic.Dictionary<string, string>
         { 
-            { SingleMono<GameManager>.Instance.saveData.levelSceneName,transform.parent.GetSiblingIndex().ToString() }
+            { GameManager.Instance.saveData.levelSceneName,transform.parent.GetSiblingIndex().ToString() }
         } });
     }
 }

@@ -36,7 +36,7 @@ public class CodeWindow : MonoBehaviour
         // The length check comes first, so the Substring calls below cannot throw.
         if(text.text.Length != 12)
         {
-            SingleMono<ShowInfo>.Instance.Show("兑换码错误");
+            ShowInfo.Instance.Show("兑换码错误");
             return;
         }
         string head = text.text.Substring(0,6);
@@ -44,7 +44,7 @@ public class CodeWindow : MonoBehaviour
         CodeStr findCode = codeStrs.FirstOrDefault(q=>q.head == head);
         if(findCode == null)
         {
-            SingleMono<ShowInfo>.Instance.Show("兑换码错误");
+            ShowInfo.Instance.Show("兑换码错误");
             return;
         }
 
@@ -53,23 +53,23 @@ public class CodeWindow : MonoBehaviour
         // value is in range.
         if (!int.TryParse(text.text.Substring(6), out int i))
         {
-            SingleMono<ShowInfo>.Instance.Show("兑换码错误");
+            ShowInfo.Instance.Show("兑换码错误");
             return;
         }
 
 
         if (i < findCode.range.x || i > findCode.range.y)
         {
-            SingleMono<ShowInfo>.Instance.Show("兑换码错误");
+            ShowInfo.Instance.Show("兑换码错误");
             return;
         }
 
         //判断
-        GameManager.SaveData saveData = SingleMono<GameManager>.Instance.saveData;
+        GameManager.SaveData saveData = GameManager.Instance.saveData;
         // Each head can be redeemed once per save, whatever its number part.
         if (saveData.codeUsed.Contains(head))
         {
-            SingleMono<ShowInfo>.Instance.Show("已使用同类型兑换码");
+            ShowInfo.Instance.Show("已使用同类型兑换码");
             return;
         }
 
@@ -83,13 +83,13 @@ public class CodeWindow : MonoBehaviour
             // plays once.
             long moneyAdd = (long)(saveData.Money * findCode.moneyP);
             saveData.MoneyAddWithEffect(moneyAdd - saveData.Money);
-            SingleMono<ShowInfo>.Instance.Show("取得了金币奖励!");
+            ShowInfo.Instance.Show("取得了金币奖励!");
         }
 
         if (findCode.unLockNextFloor)
         {
-            SingleMono<GameHighest>.Instance.UnlockNextFloor();
-            SingleMono<ShowInfo>.Instance.Show("直接解锁下一层!");
+            GameHighest.Instance.UnlockNextFloor();
+            ShowInfo.Instance.Show("直接解锁下一层!");
         }
 
     }

@@ -30,7 +30,7 @@ public class GameHighest : SingleMono<GameHighest>
 
 
 
-        if (SingleMono<GameManager>.Instance.saveData.Lv2Passed)
+        if (GameManager.Instance.saveData.Lv2Passed)
         {
             OnPassLv2Every.Invoke();
         }
@@ -40,7 +40,7 @@ public class GameHighest : SingleMono<GameHighest>
         while (true)
         {
             yield return new WaitForSeconds(5.0f);
-            SingleMono<GameManager>.Instance.saveData.Save();
+            GameManager.Instance.saveData.Save();
             Debug.LogError("SaveFinish");
         }
         
@@ -53,7 +53,7 @@ public class GameHighest : SingleMono<GameHighest>
         WorkSpace w = workSpaces.FirstOrDefault(q => q.state == WorkSpace.State.Locked);
         if(w == null)
         {
-            SingleMono<GamePay>.Instance.FreshPrice(-1);
+            GamePay.Instance.FreshPrice(-1);
             return;
         }
 
@@ -69,7 +69,7 @@ public class GameHighest : SingleMono<GameHighest>
     {
         // Last throws if no floor is unlocked, so at least one must start unlocked.
         WorkSpace workSpaces_Last = workSpaces.Last(q => q.state == WorkSpace.State.Unlocked);
-        SingleMono<Lift>.Instance.OnNewWorkSpaceUnlock(workSpaces_Last.liftPos, workSpaces_Last);
+        Lift.Instance.OnNewWorkSpaceUnlock(workSpaces_Last.liftPos, workSpaces_Last);
 
         WorkSpace w = workSpaces.FirstOrDefault(q => q.state == WorkSpace.State.Locked);
 
@@ -84,7 +84,7 @@ public class GameHighest : SingleMono<GameHighest>
                 if (item == w)
                 {
                     item.transform.Find("UnlockButton(Stone)").gameObject.SetActive(true);
-                    SingleMono<GamePay>.Instance.FreshPrice( i );
+                    GamePay.Instance.FreshPrice( i );
                 }
                 else
                 {
@@ -98,28 +98,28 @@ public class GameHighest : SingleMono<GameHighest>
     public void CostMoneyPassLv1()
     {
         // Passing needs at least 10000000 coins, and all money is spent.
-        if (SingleMono<GameManager>.Instance.saveData.Money < 10000000 )
+        if (GameManager.Instance.saveData.Money < 10000000 )
         {
             return;
         }
 
-        SingleMono<GameManager>.Instance.saveData.Money = 0;
+        GameManager.Instance.saveData.Money = 0;
 
         OnPassLv1.Invoke();
-        SingleMono<GamePassEffect>.Instance.Play(GamePassEffect.EffectType.PassLv1);
+        GamePassEffect.Instance.Play(GamePassEffect.EffectType.PassLv1);
     }
 
     public void CostMoneyPassLv2()
     {
-        if(SingleMono<GameManager>.Instance.saveData.Money < 1000000000)
+        if(GameManager.Instance.saveData.Money < 1000000000)
         {
             return;
         }
 
-        SingleMono<GameManager>.Instance.saveData.Money -= 1000000000;
+        GameManager.Instance.saveData.Money -= 1000000000;
 
 
-        SingleMono<GameManager>.Instance.saveData.Lv2Passed = true;
+        GameManager.Instance.saveData.Lv2Passed = true;
 
         OnPassLv2.Invoke();
         OnPassLv2Every.Invoke();

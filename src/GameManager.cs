@@ -153,7 +153,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager>
 
             // Runs after the Upgradables load so the lift and unlock buttons reflect the restored
             // floors.
-            SingleMono<GameHighest>.Instance.FreshWorkSpaceUnlockableState();
+            GameHighest.Instance.FreshWorkSpaceUnlockableState();
         }
     }
 

@@ -30,7 +30,7 @@ public class GamePay : SingleMono<GamePay>
     {
         // Only a paid answer opens the floor, through the same path as a coin unlock.
         if (Billing.Pay(priceCur))
-            SingleMono<GameHighest>.Instance.UnlockNextFloor();
+            GameHighest.Instance.UnlockNextFloor();
     }
 
 }

@@ -24,14 +24,14 @@ public class Launch : MonoBehaviour
         else
         {
             // The coroutine runs on the persistent GameManager so it survives the scene unload.
-            SingleMono<GameManager>.Instance.StartCoroutine(LoadLaunchProcess());
+            GameManager.Instance.StartCoroutine(LoadLaunchProcess());
         }
     }
 
     IEnumerator LoadLaunchProcess()
     {
         
-        string sceneName = SingleMono<GameManager>.Instance.saveData.levelSceneName;
+        string sceneName = GameManager.Instance.saveData.levelSceneName;
         Debug.LogError("1"+Time.time);
 
         yield return SceneManager.LoadSceneAsync(sceneName);
@@ -41,7 +41,7 @@ public class Launch : MonoBehaviour
         // applied.
         yield return null;
 
-        SingleMono<GameManager>.Instance.saveData.LoadSceneObj();
+        GameManager.Instance.saveData.LoadSceneObj();
     }
     [ContextMenu("GameLaunchNew")]
     public void GameLaunchNew()
@@ -52,7 +52,7 @@ public class Launch : MonoBehaviour
     public void GameLaunchLoad()
     {
         // The save is applied after the scene has loaded, as in GameLaunch.
-        SingleMono<GameManager>.Instance.StartCoroutine(LoadLaunchProcess());
+        GameManager.Instance.StartCoroutine(LoadLaunchProcess());
     }
 
 

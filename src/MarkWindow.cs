@@ -10,19 +10,19 @@ public class MarkWindow : SingleMono<MarkWindow>
 {
     public void Mark()
     {
-        GameManager.SaveData saveData = SingleMono<GameManager>.Instance.saveData;
+        GameManager.SaveData saveData = GameManager.Instance.saveData;
         // In Development mode the bonus can be claimed repeatedly.
-        if (SingleMono<GameManager>.Instance.runMode != GameManager.RunMode.Development && saveData.marked)
+        if (GameManager.Instance.runMode != GameManager.RunMode.Development && saveData.marked)
         {
             return;
         }
 
-        SingleMono<GameManager>.Instance.saveData.MoneyAddWithEffect(50000);
+        GameManager.Instance.saveData.MoneyAddWithEffect(50000);
 
         saveData.marked = true;
         // Saved at once so the flag persists before the next periodic save.
         saveData.Save();
-        SingleMono<ShowInfo>.Instance.Show("取得了启动资金");
+        ShowInfo.Instance.Show("取得了启动资金");
         GetComponentInChildren<Animator>().Play("Close");
     }
 
@@ -31,14 +31,14 @@ public class MarkWindow : SingleMono<MarkWindow>
 
         // Outside Development mode, the window appears only while the bonus is unclaimed and ads
         // are on.
-        if (SingleMono<GameManager>.Instance.runMode != GameManager.RunMode.Development)
+        if (GameManager.Instance.runMode != GameManager.RunMode.Development)
         {
-            if (SingleMono<GameManager>.Instance.saveData.marked)
+            if (GameManager.Instance.saveData.marked)
             {
                 return;
             }
 
-            if (!SingleMono<GameManager>.Instance.AdsOn)
+            if (!GameManager.Instance.AdsOn)
             {
                 return;
             }
@@ -56,7 +56,7 @@ public class MarkWindow : SingleMono<MarkWindow>
         yield return new WaitForSecondsRealtime(300f);
         Show();
 
-        while (!SingleMono<GameManager>.Instance.saveData.marked)
+        while (!GameManager.Instance.saveData.marked)
         {
 
 

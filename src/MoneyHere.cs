@@ -34,8 +34,8 @@ public class MoneyHere : MonoBehaviour
     public void Money2Save()
     {
         // Banks the pile into the save with the coin effect and saves at once.
-        SingleMono<GameManager>.Instance.saveData.MoneyAddWithEffect(MoneyOut());
-        SingleMono<GameManager>.Instance.saveData.Save();
+        GameManager.Instance.saveData.MoneyAddWithEffect(MoneyOut());
+        GameManager.Instance.saveData.Save();
     }
 
 

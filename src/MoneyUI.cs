@@ -20,12 +20,12 @@ public class MoneyUI : MonoBehaviour
         FreshMoney();
         // Subscribed in Start and removed in OnDestroy, because the SaveData lives on across
         // scenes.
-        SingleMono<GameManager>.Instance.saveData.moneyChanged+= SaveData_moneyChanged;
+        GameManager.Instance.saveData.moneyChanged+= SaveData_moneyChanged;
     }
 
     private void OnDestroy()
     {
-        SingleMono<GameManager>.Instance.saveData.moneyChanged -= SaveData_moneyChanged;
+        GameManager.Instance.saveData.moneyChanged -= SaveData_moneyChanged;
     }
 
     private void SaveData_moneyChanged(int effectPos)
@@ -42,12 +42,12 @@ public class MoneyUI : MonoBehaviour
 
     void FreshMoney()
     {
-        moneyText.text = SingleMono<GameManager>.Instance.saveData.Money.Money2Show();
+        moneyText.text = GameManager.Instance.saveData.Money.Money2Show();
     }
     [ContextMenu("TestEffect")]
     public void FreshMoneyByEffectTest()
     {
-        SingleMono<GameManager>.Instance.saveData.MoneyAddWithEffect(5);
+        GameManager.Instance.saveData.MoneyAddWithEffect(5);
     }
     void FreshMoneyByEffect(int effectPos)
     {
@@ -58,7 +58,7 @@ public class MoneyUI : MonoBehaviour
     {
         // Captures the total now, so the text shows this value when the coin lands, even if later
         // changes have happened.
-        long rValue = SingleMono<GameManager>.Instance.saveData.Money;
+        long rValue = GameManager.Instance.saveData.Money;
 
         GameObject ins = Instantiate(effectPerfab, transform);
         Transform posA = effectPos == 1 ? effectPosA : effectPosA2;

@@ -9,7 +9,7 @@ public class VoiceClipPlay : MonoBehaviour
     public void Play()
     {
         // Plays only while voice is on in the save data.
-        if (SingleMono<GameManager>.Instance.saveData.VoiceOn)
-            SingleMono<VoiceSetting>.Instance.audioS.PlayOneShot(ac);
+        if (GameManager.Instance.saveData.VoiceOn)
+            VoiceSetting.Instance.audioS.PlayOneShot(ac);
     }
 }

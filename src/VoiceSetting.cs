@@ -27,8 +27,8 @@ public class VoiceSetting : SingleMono<VoiceSetting>
         // OnDestroy.
         S.voiceOnChanged += SaveData_voiceOnChanged;
         SaveData_voiceOnChanged();
-        VoiceOn.onClick.AddListener(() => SingleMono<GameManager>.Instance.saveData.VoiceOn = true);
-        VoiceOff.onClick.AddListener(() => SingleMono<GameManager>.Instance.saveData.VoiceOn = false);
+        VoiceOn.onClick.AddListener(() => GameManager.Instance.saveData.VoiceOn = true);
+        VoiceOff.onClick.AddListener(() => GameManager.Instance.saveData.VoiceOn = false);
     }
 
     private void OnDestroy()
@@ -40,7 +40,7 @@ public class VoiceSetting : SingleMono<VoiceSetting>
     private void SaveData_voiceOnChanged()
     {
         // Only the button that changes the state is shown.
-        if (SingleMono<GameManager>.Instance.saveData.VoiceOn)
+        if (GameManager.Instance.saveData.VoiceOn)
         {
             VoiceOn.gameObject.SetActive(false);
             VoiceOff.gameObject.SetActive(true);
@@ -51,6 +51,6 @@ public class VoiceSetting : SingleMono<VoiceSetting>
             VoiceOff.gameObject.SetActive(false);
         }
         // Muting the source also silences any sound already playing.
-        audioS.mute = !SingleMono<GameManager>.Instance.saveData.VoiceOn;
+        audioS.mute = !GameManager.Instance.saveData.VoiceOn;
     }
 }
