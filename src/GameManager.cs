@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -124,8 +125,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager>
             Upgradable[] changeableUpgradable = GameObject.FindObjectsOfType<Upgradable>();
             // Sorting by saveDataIndex gives save and load the same order, since FindObjectsOfType
             // has no fixed order.
-            Upgradable[] orderUpgradable = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(changeableUpgradable, q => q.saveDataIndex));
-            return orderUpgradable;
+            return changeableUpgradable.OrderBy(q => q.saveDataIndex).ToArray();
         }
 
         internal void LoadData()

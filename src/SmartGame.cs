@@ -63,7 +63,7 @@ public class SmartGame : MonoBehaviour
         {
             im.transform.Find("number").gameObject.SetActive(false);
             im.transform.Find("shit").gameObject.SetActive(false);
-            im.GetComponent<Image>().enabled = im.GetComponent<Button>().enabled = true;
+            im.enabled = im.GetComponent<Button>().enabled = true;
         }
         ani.SetTrigger("toShow");
         OpenButton.gameObject.SetActive(false);
@@ -94,7 +94,7 @@ public class SmartGame : MonoBehaviour
             var num = self.Find("number");
             // Pays 13% of savings plus one, so even empty savings pays 1.
             long cash = (long)(GameManager.Instance.saveData.Money * 0.13f + 1);
-            num.GetComponent<Text>().text = MoneyUtility.Money2Show(cash);
+            num.GetComponent<Text>().text = cash.Money2Show();
             num.gameObject.SetActive(true);
             GameManager.Instance.saveData.MoneyAddWithEffect(cash, 2);
         }

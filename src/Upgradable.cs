@@ -71,7 +71,7 @@ public class Upgradable : MonoBehaviour
                 save.Money -= developCost;
 
             // Cost compounds and truncates toward zero, e.g. 10 at 1.5 gives 15, then 22, then 33.
-            developCost = (long)(developCost * (nextCost));
+            developCost = (long)(developCost * nextCost);
             level++;
             // The text and buttons are refreshed before LevelUp runs, so listeners see the new
             // level and cost.
@@ -133,7 +133,7 @@ public class Upgradable : MonoBehaviour
 
     private void FreshCostText()
     {
-        UpCostText.text = MoneyUtility.Money2Show(developCost);
+        UpCostText.text = developCost.Money2Show();
     }
 
     private void Awake()
@@ -165,7 +165,7 @@ public class Upgradable : MonoBehaviour
     public void Load()
     {
         if (HireCostText)
-            HireCostText.text = MoneyUtility.Money2Show(FirstStepCost);
+            HireCostText.text = FirstStepCost.Money2Show();
         FreshCostText();
         FreshButtonsState();
         // Zero only stands in for the event argument, which the handler never reads.
@@ -181,7 +181,7 @@ public class Upgradable : MonoBehaviour
     private void Start()
     {
         if (HireCostText)
-            HireCostText.text = MoneyUtility.Money2Show(FirstStepCost);
+            HireCostText.text = FirstStepCost.Money2Show();
         FreshCostText();
         FreshButtonsState();
 

@@ -22,10 +22,9 @@ public class VoiceSetting : SingleMono<VoiceSetting>
 
     void Start()
     {
-        var S = GameManager.Instance.saveData;
         // Hooked before the first refresh so later toggles update the buttons too, and removed in
         // OnDestroy.
-        S.voiceOnChanged += SaveData_voiceOnChanged;
+        GameManager.Instance.saveData.voiceOnChanged += SaveData_voiceOnChanged;
         SaveData_voiceOnChanged();
         VoiceOn.onClick.AddListener(() => GameManager.Instance.saveData.VoiceOn = true);
         VoiceOff.onClick.AddListener(() => GameManager.Instance.saveData.VoiceOn = false);
@@ -33,8 +32,7 @@ public class VoiceSetting : SingleMono<VoiceSetting>
 
     private void OnDestroy()
     {
-        var S = GameManager.Instance.saveData;
-        S.voiceOnChanged -= SaveData_voiceOnChanged;
+        GameManager.Instance.saveData.voiceOnChanged -= SaveData_voiceOnChanged;
     }
 
     private void SaveData_voiceOnChanged()

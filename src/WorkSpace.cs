@@ -46,7 +46,7 @@ public class WorkSpace : MonoBehaviour
         WokerPos = transform.Find("WokerPos");
 
         StonePos = transform.Find("StonePos");
-        var stone = Instantiate(Stone, StonePos);
+        Instantiate(Stone, StonePos);
 
         WokerPos_A = WokerPos.Find("A");
         WokerPos_B = WokerPos.Find("B");
