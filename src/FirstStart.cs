@@ -31,14 +31,14 @@ public class FirstStart : MonoBehaviour
         }
         else
         {
-            StartCoroutine(wait());
+            StartCoroutine(ReminderProcess());
         }
 
     }
     /// <summary>
     /// Shows the reminder object for two seconds; repeated taps start overlapping coroutines.
     /// </summary>
-    IEnumerator wait()
+    IEnumerator ReminderProcess()
     {
         go.SetActive(true);
         yield return new WaitForSeconds(2);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, then the rules and error paths the jobs rest on.
+/// One test for each job the game does, then the rules and error paths the jobs rest on.
 /// </summary>
 public class JobTests : Harness
 {
