@@ -19,12 +19,13 @@ public class AdsNormalUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Public and called from Start when AlsoInStart is set, so both calls may start a banner loop.
+    /// Public and called from Start when AlsoInStart is set; each call restarts the one banner loop.
     /// </summary>
     public void OnEnable()
     {
         if (banner)
         {
+            StopAllCoroutines();
             StartCoroutine(BannerProcess());
         }
         if (insertOnEnable)

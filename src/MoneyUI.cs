@@ -56,10 +56,6 @@ public class MoneyUI : MonoBehaviour
 
     IEnumerator EffectProcess(int effectPos)
     {
-        // Captures the total now, so the text shows this value when the coin lands, even if later
-        // changes have happened.
-        long rValue = GameManager.Instance.saveData.Money;
-
         GameObject ins = Instantiate(effectPerfab, transform);
         Transform posA = effectPos == 1 ? effectPosA : effectPosA2;
         ins.transform.position = posA.position;
@@ -73,6 +69,7 @@ public class MoneyUI : MonoBehaviour
             ins.transform.position = Vector3.Lerp(posA.position, effectPosB.position, t/effectDuring);
         }
         Destroy(ins);
-        moneyText.text = rValue.Money2Show();
+        // The total is read when the coin lands, so changes made during the flight are shown.
+        FreshMoney();
     }
 }

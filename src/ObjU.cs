@@ -134,6 +134,12 @@ public class ObjU : MonoBehaviour
         PlayU2();
         U2.SetTrigger("run");
 
+        // A run asked for during the batch starts now.
+        if (inputRun)
+        {
+            inputRun = false;
+            InputRun();
+        }
     }
 
     public void Run2End()

@@ -201,6 +201,8 @@ public class Upgradable : MonoBehaviour
                 {
                     TryRun.Invoke();
                     NewPlayerTapHelpCount--;
+                    if (NewPlayerTapHelpCount <= 0)
+                        TapInfoButton.gameObject.SetActive(false);
                 });
             }
             else
